@@ -1,0 +1,6 @@
+namespace TopDownTrainer.SequenceReader
+{
+    public class MsgfPlusSequenceReader
+    {
+    }
+}
