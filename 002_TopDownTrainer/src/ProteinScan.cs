@@ -31,8 +31,7 @@ namespace TopDownTrainer
 
 
         /// <summary>
-        /// Looks up the scan in the identification file. Score is not set on this path, so it stays
-        /// 0.
+        /// Looks up the scan in the identification file.
         /// </summary>
         public ProteinScan(string filenametsv, string filenameraw, int scan, bool bottomUp=false, bool isTarget=true)
         {
@@ -41,6 +40,7 @@ namespace TopDownTrainer
             var charge = properties.Item2;
             Sequence = sequence;
             Charge = charge;
+            Score = properties.Item3;
             Scan = scan;
 
             var normrun = MassSpecDataReaderFactory.NormalizeDatasetPath(filenameraw);

@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using InformedProteomics.Backend.Data.Spectrometry;
+using TopDownTrainer;
+using Xunit;
+
+namespace Tests.TopDownTrainer
+{
+	[Collection("Trainer")]
+	public class TrainerJobTests
+	{
+		private static readonly string[] BinFiles =
+		{
+			"Proportions.csv", "Feature_Array.csv", "Training_Output_Logit.csv", "Cross_Validation_Analysis_Logit.csv",
+			"Probability_Histogram.png", "Cross_Validation_Histogram_Logit.png", "ROC_Curves.png", "Regularization_Error_Logit.png",
+		};
+
+		private static readonly string[] TopFiles = { "All_Proportions.csv", "Total_Output.csv", "Training_Output_File.csv", "Binned_Regularization_Error.png" };
+
+		[Fact]
+		public void TrainsFromTopDownFolderThenReusesItsFeatures() {
+			var data = TestData.WriteTopDown();
+			var output = TestData.NewFolder("Out");
+			Program.Main(new[] { "-dir", data, "-out", output });
+
+			var bins = Directory.GetDirectories(output, "Bin_*");
+			// Forty targets cut into ten bins of four, the lowest two merged: nine bins.
+			Assert.Equal(9, bins.Length);
+			foreach (var bin in bins) {
+				Assert.All(BinFiles, file => Assert.True(File.Exists(Path.Combine(bin, file)), bin + " lacks " + file));
+				Assert.Equal(3, Directory.GetFiles(Path.Combine(bin, "Comparison_Plots"), "*.png").Length);
+			}
+			Assert.All(TopFiles, file => Assert.True(File.Exists(Path.Combine(output, file)), file));
+
+			var features = Path.Combine(bins[0], "Feature_Array.csv");
+			var written = File.GetLastWriteTimeUtc(features);
+			File.Delete(Path.Combine(bins[0], "Training_Output_Logit.csv"));
+			Program.Main(new[] { "-dir", data, "-out", output });
+			Assert.Equal(written, File.GetLastWriteTimeUtc(features));
+			Assert.True(File.Exists(Path.Combine(bins[0], "Training_Output_Logit.csv")));
+		}
+
+		[Fact]
+		public void TrainsFromBottomUpFolder() {
+			var data = TestData.WriteBottomUp();
+			var output = TestData.NewFolder("Out");
+			Program.Main(new[] { "-dir", data, "-out", output, "-nl", "no_loss", "-tol", "10" });
+			Assert.NotEmpty(Directory.GetDirectories(output, "Bin_*"));
+			Assert.True(File.Exists(Path.Combine(output, "Training_Output_File.csv")));
+		}
+
+		[Theory]
+		[InlineData(new[] { "-dir" }, "Follow directions!")]
+		[InlineData(new[] { "-dir", "a", "-colour", "red" }, "Spell check?")]
+		[InlineData(new[] { "-out", "a", "-dir" }, "You never specified the directory path.")]
+		[InlineData(new[] { "-dir", "a", "-tol" }, "You never specified the tolerance level.")]
+		[InlineData(new[] { "-dir", "a", "-nl", "h2o" }, "You never specified the neutral loss.")]
+		public void RefusesBadArguments(string[] args, string message) {
+			Assert.Equal(message, Assert.Throws<Exception>(() => Program.Main(args)).Message);
+		}
+
+		[Fact]
+		public void ComparesIonTypesOverFolders() {
+			var data = TestData.WriteTopDown();
+			var output = TestData.NewFolder("Out");
+			var ionTypes = new IonTypeFactory(new[] { BaseIonType.B, BaseIonType.Y, BaseIonType.Z }, new[] { NeutralLoss.NoLoss }).GetAllKnownIonTypes().ToList();
+			ComparisonPlots.CompareIonTypes(new List<string> { data, data }, output, new List<string> { "First", "Second" }, ionTypes, true, 0.2, 0.7, new Tolerance(10));
+			Assert.Equal(3, Directory.GetFiles(Path.Combine(output, "Comparison_Plots"), "*.png").Length);
+		}
+
+		[Fact]
+		public void SvmSeparatesTargetsFromDecoys() {
+			var random = new Random(3);
+			var input = Enumerable.Range(0, 40).Select(i => new[] { (i < 20 ? 2.0 : -2.0) + random.NextDouble(), random.NextDouble() }).ToArray();
+			var output = Enumerable.Range(0, 40).Select(i => i < 20 ? 1.0 : 0.0).ToArray();
+			var model = new SVMModel(input, output);
+			model.Compute();
+			Assert.Equal(3, model.Weights.Length);
+			Assert.True(model.GetLinearCombination(new[] { 2.5, 0.5 }) > 0);
+			Assert.True(model.GetLinearCombination(new[] { -1.5, 0.5 }) < 0);
+			var metrics = (LinearCombinationMetrics) model.Analyze(4);
+			Assert.Equal(4, metrics.Folds);
+			Assert.Equal(0.0, metrics.AverageValidationError);
+		}
+
+		[Fact]
+		public void LooksUpOneScanAndAddsItToIonSetAndPrecursorPeaks() {
+			var data = TestData.WriteTopDown();
+			var scan = new ProteinScan(Path.Combine(data, "Sample_IcTda.tsv"), Path.Combine(data, "Sample.raw"), 5);
+			Assert.Equal(TestData.GetSequence(4).Mass, scan.Sequence.Mass, 6);
+			Assert.Equal(2, scan.Charge);
+			Assert.Equal(0.54, scan.Score);
+
+			var ionSet = new IonSet(new[] { BaseIonType.B, BaseIonType.Y, BaseIonType.Z }, new[] { NeutralLoss.NoLoss });
+			ionSet.AddSequenceList(new[] { scan, scan });
+			var found = ionSet.GetFoundProportionsDictionary();
+			Assert.True(found.Single(p => p.Key.Name == "b").Value > found.Single(p => p.Key.Name == "z").Value);
+			Assert.Equal(1.0, ionSet.TotalProps.Single(p => p.Key.Name == "y").Value);
+
+			var prePeaks = new PrecursorPeaks();
+			prePeaks.AddSequence(scan);
+			Assert.Equal(1, prePeaks.NumSpectra);
+			// It bins the deconvoluted spectrum: the neutral precursor mass sits one proton below the
+			// singly charged m/z, so charge offset 1, mass offset -1 holds the most intense peak.
+			Assert.Equal(1.0, prePeaks.Bins[1, 29]);
+		}
+	}
+}
