@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using InformedProteomics.Backend.Data.Spectrometry;
+using InformedProteomics.Backend.MassSpecData;
 using TopDownTrainer;
 using Xunit;
 
@@ -19,11 +20,18 @@ namespace Tests.TopDownTrainer
 
 		private static readonly string[] TopFiles = { "All_Proportions.csv", "Total_Output.csv", "Training_Output_File.csv", "Binned_Regularization_Error.png" };
 
-		[Fact]
-		public void TrainsFromTopDownFolderThenReusesItsFeatures() {
+		// One top-down training run, shared by the tests that read its output.
+		private static readonly Lazy<Tuple<string, string>> Trained = new Lazy<Tuple<string, string>>(() => {
 			var data = TestData.WriteTopDown();
 			var output = TestData.NewFolder("Out");
 			Program.Main(new[] { "-dir", data, "-out", output });
+			return Tuple.Create(data, output);
+		});
+
+		[Fact]
+		public void TrainsFromTopDownFolderThenReusesItsFeatures() {
+			var data = Trained.Value.Item1;
+			var output = Trained.Value.Item2;
 
 			var bins = Directory.GetDirectories(output, "Bin_*");
 			// Forty targets cut into ten bins of four, the lowest two merged: nine bins.
@@ -40,6 +48,36 @@ namespace Tests.TopDownTrainer
 			Program.Main(new[] { "-dir", data, "-out", output });
 			Assert.Equal(written, File.GetLastWriteTimeUtc(features));
 			Assert.True(File.Exists(Path.Combine(bins[0], "Training_Output_Logit.csv")));
+		}
+
+		[Fact]
+		public void ScoresFragmentsWithTheTrainedModel() {
+			var trainingFiles = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TrainingFiles");
+			Directory.CreateDirectory(trainingFiles);
+			var trainingFile = Path.Combine(trainingFiles, "HCD_TopDown.csv");
+			File.Copy(Path.Combine(Trained.Value.Item2, "Training_Output_File.csv"), trainingFile, true);
+
+			var reader = TrainingFileReader.Create(ActivationMethod.HCD, true);
+			Assert.Equal(9, reader.MassBins.Count);
+			Assert.Equal(reader.MassBins.OrderBy(m => m), reader.MassBins);
+			for (var bin = 0; bin < 9; bin++) {
+				Assert.IsType<LogisticRegressionModel>(reader.Models[bin]);
+				Assert.Equal(1 + 4 * reader.IonTypes[bin].Count, reader.Models[bin].Weights.Length);
+				Assert.Equal(61, reader.PrePeaks[bin].Bins.GetLength(1));
+			}
+			Assert.Contains(reader.IonTypes[0], ionType => ionType.Name == "y");
+
+			var run = PbfLcMsRun.GetLcMsRun(Path.Combine(Trained.Value.Item1, "Sample.raw"));
+			IFragmentScorerFactory factory = new CompositionScorerFactory(run, true);
+			var sequence = TestData.GetSequence(4);
+			var scorer = factory.GetScorer(5);
+			var scores = Enumerable.Range(1, sequence.Count - 1)
+				.Select(i => scorer.GetFragmentScore(sequence.GetComposition(0, i), sequence.GetComposition(i, sequence.Count))).ToList();
+			Assert.All(scores, score => Assert.False(double.IsNaN(score)));
+			Assert.Null(factory.GetScorer(999));
+
+			File.Delete(trainingFile);
+			Assert.Contains(trainingFile, Assert.Throws<FileNotFoundException>(() => TrainingFileReader.Create(ActivationMethod.HCD, true)).Message);
 		}
 
 		[Fact]
