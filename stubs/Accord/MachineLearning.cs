@@ -28,12 +28,10 @@ namespace Accord.MachineLearning
     {
         internal CrossValidationStatistics(double[] values)
         {
-            Values = values;
             Mean = values.Average();
             Variance = values.Length < 2 ? 0 : values.Sum(v => (v - Mean) * (v - Mean)) / (values.Length - 1);
         }
 
-        public double[] Values { get; }
         public double Mean { get; }
         public double Variance { get; }
     }
@@ -42,12 +40,10 @@ namespace Accord.MachineLearning
     {
         internal CrossValidationResult(CrossValidationValues[] folds)
         {
-            Models = folds;
             Training = new CrossValidationStatistics(folds.Select(f => f.TrainingValue).ToArray());
             Validation = new CrossValidationStatistics(folds.Select(f => f.ValidationValue).ToArray());
         }
 
-        public CrossValidationValues[] Models { get; }
         public CrossValidationStatistics Training { get; }
         public CrossValidationStatistics Validation { get; }
     }
@@ -137,7 +133,7 @@ namespace Accord.MachineLearning.VectorMachines.Learning
     {
         public TKernel Kernel { get; set; }
         public double Complexity { get; set; } = 1.0;
-        public double Tolerance { get; set; } = 1e-3;
+        private const double Tolerance = 1e-3;
 
         /// <summary>Simplified sequential minimal optimization of the dual, seeded for repeatability.</summary>
         public SupportVectorMachine<TKernel> Learn(double[][] inputs, bool[] outputs)
