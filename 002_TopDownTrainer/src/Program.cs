@@ -565,6 +565,9 @@ namespace TopDownTrainer
         private static DataMatrix GenerateFeatureMatrix(PrecursorPeaks prePeaks, List<ProteinScan> scans,
             List<ProteinScan> decoyScans, List<IonType> ionTypes, Tolerance tol, int numMut)
         {
+            // A bin without decoys from the search (an mzid holds none) gets one per target,
+            // shuffled and mutated from its sequence and scored against its spectrum.
+            if (decoyScans.Count == 0) decoyScans = scans.Select(scan => GetDecoy(scan, numMut)).ToList();
             var dataMatrix = new DataVector[scans.Count + decoyScans.Count];
             int row;
             // row is declared outside the loop so that decoy rows continue right after the last

@@ -53,7 +53,7 @@ namespace Tests.TopDownTrainer
             return folder;
         }
 
-        /// <summary>A bottom-up folder: Sample_IcTda.mzid and Sample.mzML.</summary>
+        /// <summary>A bottom-up folder: Sample_IcTda.mzid, 21 of its identifications at q-value 0.01 or below, and Sample.mzML.</summary>
         internal static string WriteBottomUp()
         {
             var folder = NewFolder("BottomUp");
@@ -68,7 +68,7 @@ namespace Tests.TopDownTrainer
             {
                 mzid.Append("<SpectrumIdentificationResult id=\"SIR_" + i + "\" spectrumID=\"index=" + i + "\">" +
                             "<SpectrumIdentificationItem id=\"SII_" + i + "\" rank=\"1\" chargeState=\"2\" peptide_ref=\"Pep_" + i + "\">" +
-                            "<cvParam name=\"MS-GF:SpecEValue\" value=\"1E-10\"/><cvParam name=\"MS-GF:QValue\" value=\"0\"/></SpectrumIdentificationItem>" +
+                            "<cvParam name=\"MS-GF:SpecEValue\" value=\"1E-10\"/><cvParam name=\"MS-GF:QValue\" value=\"" + (i < 21 ? "0" : "0.05") + "\"/></SpectrumIdentificationItem>" +
                             "<cvParam name=\"scan number(s)\" value=\"" + (i + 1) + "\"/></SpectrumIdentificationResult>\n");
             }
             mzid.Append("</SpectrumIdentificationList></AnalysisData></DataCollection>\n</MzIdentML>\n");

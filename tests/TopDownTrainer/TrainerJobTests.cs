@@ -85,8 +85,16 @@ namespace Tests.TopDownTrainer
 			var data = TestData.WriteBottomUp();
 			var output = TestData.NewFolder("Out");
 			Program.Main(new[] { "-dir", data, "-out", output, "-nl", "no_loss", "-tol", "10" });
-			Assert.NotEmpty(Directory.GetDirectories(output, "Bin_*"));
-			Assert.True(File.Exists(Path.Combine(output, "Training_Output_File.csv")));
+			// Twenty-one targets: bins of two, the lowest two merged and the last one folded in.
+			var bins = Directory.GetDirectories(output, "Bin_*");
+			Assert.Equal(9, bins.Length);
+			foreach (var bin in bins) {
+				Assert.All(BinFiles, file => Assert.True(File.Exists(Path.Combine(bin, file)), bin + " lacks " + file));
+				// The mzid holds no decoys, so each target gets one made from it.
+				var labels = File.ReadAllLines(Path.Combine(bin, "Feature_Array.csv")).Skip(1).Select(line => line.Split(',').Last()).ToList();
+				Assert.Equal(labels.Count(label => label == "1"), labels.Count(label => label == "0"));
+			}
+			Assert.All(TopFiles, file => Assert.True(File.Exists(Path.Combine(output, file)), file));
 		}
 
 		[Theory]
