@@ -17,6 +17,11 @@ namespace TopDownTrainer.Example
             var run = PbfLcMsRun.GetLcMsRun(args[0]);
             var factory = new CompositionScorerFactory(run, true);
             var scorer = factory.GetScorer(Convert.ToInt32(args[1]), 0.0, 0);
+            if (scorer == null)
+            {
+                Console.WriteLine("Scan " + args[1] + " is not a product spectrum of " + args[0]);
+                return;
+            }
             var sequence = new Sequence(args[2], AminoAcidSet.GetStandardAminoAcidSet());
             for (var cleavage = 1; cleavage < sequence.Count; cleavage++)
             {

@@ -50,9 +50,6 @@ namespace TopDownTrainer
                 else
                     composition = suffixComposition;
 
-                // Adds the base ion's offset so the features are computed on the ion composition,
-                // not the bare residue sum.
-                composition += ionType.BaseIonType.OffsetComposition;
                 var fv = new FeatureVector(FilteredSpectrum, composition, ionType, prefixTerminalResidue,
                     suffixTerminalResidue, Charge);
                 var compFeatures = fv.GetFeatures();

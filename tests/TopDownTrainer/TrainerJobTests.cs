@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using InformedProteomics.Backend.Data.Composition;
 using InformedProteomics.Backend.Data.Spectrometry;
 using InformedProteomics.Backend.MassSpecData;
 using TopDownTrainer;
@@ -74,6 +75,11 @@ namespace Tests.TopDownTrainer
 			var scores = Enumerable.Range(1, sequence.Count - 1)
 				.Select(i => scorer.GetFragmentScore(sequence.GetComposition(0, i), sequence.GetComposition(i, sequence.Count))).ToList();
 			Assert.All(scores, score => Assert.False(double.IsNaN(score)));
+			// A model weighing only the y ions' normalized intensity scores a cleavage whose y ion is
+			// in the spectrum above its intercept of 0.
+			var yScorer = new CompositionScorer(new LogisticRegressionModel(new[] { 0.0, 1, 0, 0, 0 }), reader.IonTypes[0].Where(ionType => ionType.Name == "y").ToList(),
+				run.GetSpectrum(5), reader.PrePeaks[0], sequence.Mass + Composition.H2O.Mass, 2);
+			Assert.True(yScorer.GetFragmentScore(sequence.GetComposition(0, 4), sequence.GetComposition(4, sequence.Count)) > 0);
 			Assert.Null(factory.GetScorer(999));
 
 			File.Delete(trainingFile);
