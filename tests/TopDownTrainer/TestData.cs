@@ -104,14 +104,15 @@ namespace Tests.TopDownTrainer
                     ions.Add(new Ion(sequence.GetComposition(0, cleavage), 1));
                     ions.Add(new Ion(sequence.GetComposition(cleavage, sequence.Count) + BaseIonType.Y.OffsetComposition, 1));
                 }
-                ions.Add(new Ion(sequence.Composition + BaseIonType.Y.OffsetComposition, 2));
+                var precursor = new Ion(sequence.Composition + BaseIonType.Y.OffsetComposition, 2);
+                ions.Add(precursor);
                 foreach (var ion in ions)
                 {
                     var envelope = ion.Composition.GetIsotopomerEnvelope();
                     for (var isotope = 0; isotope < envelope.Length; isotope++) peaks[ion.GetIsotopeMz(isotope)] = 1000 * envelope[isotope];
                 }
                 for (var noise = 0; noise < 200; noise++) peaks[100 + random.NextDouble() * 1900] = 10 + random.NextDouble();
-                var precursorMz = new Ion(sequence.Composition + BaseIonType.Y.OffsetComposition, 2).GetIsotopeMz(0);
+                var precursorMz = precursor.GetIsotopeMz(0);
                 xml.Append("<spectrum index=\"" + i + "\" id=\"controllerType=0 controllerNumber=1 scan=" + (i + 1) + "\" defaultArrayLength=\"" + peaks.Count + "\">" +
                            "<cvParam cvRef=\"MS\" accession=\"MS:1000511\" name=\"ms level\" value=\"2\"/>" +
                            "<precursorList count=\"1\"><precursor><selectedIonList count=\"1\"><selectedIon>" +
