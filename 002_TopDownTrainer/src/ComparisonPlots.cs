@@ -61,9 +61,8 @@ namespace TopDownTrainer
             }
             string totalPropPath;
             string type2;
-            // With titles "A" and "B" this gives " Comparisons for AVs. B", because no space is
-            // added before "Vs.".
-            string title = " Comparisons for " + titles.Aggregate((t1, t2) => t1 + "Vs. " + t2);
+            // With titles "A" and "B" this gives " Comparisons for A Vs. B".
+            string title = " Comparisons for " + titles.Aggregate((t1, t2) => t1 + " Vs. " + t2);
             var com = outPath + "\\Comparison_Plots";
             Directory.CreateDirectory(com);
             switch (type)

@@ -36,9 +36,8 @@ namespace TopDownTrainer
                 csv += vectors[i].Csv + "\r\n";
                 Matrix[i] = vectors[i].Vector;
             }
-            // Drops only the final '\n', so the CSV still ends with '\r'. With an empty vector
-            // array, the Substring length would be -1.
-            Csv = csv.Substring(0, csv.Length - 1);
+            // Drops the final line break.
+            Csv = csv.TrimEnd('\r', '\n');
         }
 
     }

@@ -71,9 +71,9 @@ namespace TopDownTrainer
             // Get file names
             var labeledFiles = (Directory.GetFiles(directoryPath, "*" + ms2)).Where(path =>
                     (!(path.ToLower().Contains("decoy")) && path.ToLower().Contains("ictda"))
-                    ).ToArray();
+                    ).OrderBy(path => path).ToArray();
             // Only choose files that actually come from the search of interest; in our case 'ictda'
-            var rawFiles = Directory.GetFiles(directoryPath, "*" + raw);
+            var rawFiles = Directory.GetFiles(directoryPath, "*" + raw).OrderBy(path => path).ToArray();
 
             // Labelled and raw files are paired by position, so their counts must match and their
             // sorted orders must correspond.
@@ -117,8 +117,8 @@ namespace TopDownTrainer
             var globalProteinList = new List<ProteinScan>();
             // The decoy pattern is case-sensitive on the "Decoy" suffix. If there are no decoy
             // files, an empty list is returned instead of an error.
-            var decoyFiles = Directory.GetFiles(directoryPath, "*Decoy.tsv");
-            var rawFiles = Directory.GetFiles(directoryPath, "*.raw");
+            var decoyFiles = Directory.GetFiles(directoryPath, "*Decoy.tsv").OrderBy(path => path).ToArray();
+            var rawFiles = Directory.GetFiles(directoryPath, "*.raw").OrderBy(path => path).ToArray();
             if (decoyFiles.Length == 0)
             {
                 return globalProteinList;

@@ -17,14 +17,14 @@ namespace TopDownTrainer
         {
             try
             {
-                // On failure the error is only printed and sr stays null, so callers get a null
-                // reference on their first read.
+                // On failure the error is printed and passed on to the caller.
                 sr = new System.IO.StreamReader(filename);
             }
             catch (Exception e)
             {
                 Console.WriteLine("The file coud not be read: ");
                 Console.WriteLine(e.Message);
+                throw;
             }
         }
    }

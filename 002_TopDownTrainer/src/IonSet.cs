@@ -29,10 +29,12 @@ namespace TopDownTrainer
 
         /// <summary>
         /// Rebuilds a set from saved proportions. Counts are recovered as proportion times total,
-        /// truncated. For example, 0.333 × 10 gives 3.
+        /// rounded. For example, 0.333 × 10 gives 3. The per-spectrum counts are not saved, so
+        /// IonToProp starts empty and counts only sequences added afterwards.
         /// </summary>
         public IonSet(Dictionary<IonType, double> totalProps, Dictionary<IonType, double> foundProps, int totalFound, Dictionary<IonType, double> intensityDict) : base(totalProps.Keys.ToList())
         {
+            Init(totalProps.Keys);
             TotalProps = totalProps;
             FoundDict = GetFoundDictFromProportions(foundProps, totalFound);
             IntensityDict = intensityDict;
@@ -135,7 +137,7 @@ namespace TopDownTrainer
         {
             var ionDict = new Dictionary<IonType, int>();
             foreach (var ionType in foundProps.Keys)
-                ionDict.Add(ionType, (int) (foundProps[ionType]*totalFound));
+                ionDict.Add(ionType, (int) Math.Round(foundProps[ionType]*totalFound));
             return ionDict;
         }
 

@@ -277,14 +277,15 @@ namespace TopDownTrainer
 
         public double[,] GetBinPercentages()
         {
-            // With no spectra added, an empty table is returned rather than a division by zero.
+            // With no spectra added, an empty table is returned; otherwise Bins already holds the mean
+            // over the spectra added.
             if (NumSpectra == 0) { return new double[0,0]; }
             var percentages = new double[Bins.GetLength(0),Bins.GetLength(1)];
             for (int i = 0; i < Bins.GetLength(0); i++)//charge offset
             {
                 for (int j = 0; j < Bins.GetLength(1); j++)
                 {//bin
-                    percentages[i, j] = Bins[i, j] / NumSpectra;
+                    percentages[i, j] = Bins[i, j];
                 }
             }
             return percentages;

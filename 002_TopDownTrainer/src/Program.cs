@@ -86,15 +86,16 @@ namespace TopDownTrainer
                 {
                     try
                     {
-                        // Neutral losses are read until the next argument containing a dash;
-                        // reaching the end of the arguments throws and is reported as a missing
-                        // loss.
+                        // Neutral losses are read until the next argument containing a dash or
+                        // the last argument; -nl without a value throws and is reported as a
+                        // missing loss.
                         for (var j = i+1; !args[j].Contains("-"); j++)
                         {
                             neutralLosses.Add(args[j]);
                             // Moves i past the extra values so the outer step of two lands on the
                             // next option.
                             if (j > i + 1) i++;
+                            if (j == args.Length - 1) break;
                         }
                     }
                     catch (Exception e)
@@ -226,13 +227,12 @@ namespace TopDownTrainer
             foreach (var scans in scanBins)
             {
                 var currDecoy = new List<ProteinScan>(scans.Count);
+                var next = scanBins.IndexOf(scans) + 1;
                 foreach (var d in decoy)
                 {
-                    // A decoy joins every bin whose first and last target bound it by CompareTo,
-                    // so a decoy equal to a shared boundary value can land in two bins, and decoys
-                    // below the first bin's lowest target are never placed.
-                    if (scans.First().CompareTo(d) <= 0 && scans.Last().CompareTo(d) >= 0) currDecoy.Add(d);
-                    else if (scans == scanBins.Last() && scans.Last().CompareTo(d) <= 0) currDecoy.Add(d);
+                    // A decoy joins the bin from its first target up to the next bin's first
+                    // target; decoys below the first bin or above the last join those bins.
+                    if ((next == 1 || scans.First().CompareTo(d) <= 0) && (next == scanBins.Count || scanBins[next].First().CompareTo(d) > 0)) currDecoy.Add(d);
                 }
 
                 decoyBins.Add(currDecoy);
@@ -345,6 +345,7 @@ namespace TopDownTrainer
                     // Reads from the same reader after the ion set, so it relies on the precursor
                     // peak table following the ion table in Proportions.csv, as written above.
                     prePeaks = TrainingFileReader.ReadIntensity_Static(proportionsReader);
+                    proportionsReader.Close();
                     // Recomputes the ion types above threshold from the saved counts as found
                     // count over TotalFound, the same ratio written in the Proportion_Of_Found
                     // column.
@@ -380,12 +381,13 @@ namespace TopDownTrainer
                 LearningModel model = new LogisticRegressionModel(trainingMatrix, outputLabels, regConst);
                 try
                 {
-                    // A constant whose fit throws is skipped; its crossError entry stays 0, which
-                    // shows as zero error in the regularization plot.
+                    // A constant whose fit throws is skipped; its crossError entry is NaN, which
+                    // leaves a gap in the regularization plot.
                     model.Compute();
                 }
                 catch (Exception e)
                 {
+                    crossError[reg] = double.NaN;
                     continue;
                 }
 
@@ -447,7 +449,7 @@ namespace TopDownTrainer
         /// <param name="ionSets">the List of ionSets that contain the spectrum data to analyze</param>
         /// <returns>A string containing header and table with relevant information about the spectrum files provided</returns>
         private static string GenerateAllIonProportions(List<IonSet> ionSets) {
-            var outputString = GenerateProportionHeader(ionSets);
+            var outputString = GenerateProportionHeader(ionSets) + "\r\n";
             // Rows come from the first bin's ion types and every other bin is indexed by the same
             // keys, so all bins must share the same ion type set.
             foreach (var key in ionSets[0].FoundDict.Keys) {
@@ -462,8 +464,7 @@ namespace TopDownTrainer
                 }
                 outputString += "\r\n";
             }
-            // Drops the final line break; this assumes at least one key was written, otherwise
-            // Substring gets a negative length.
+            // Drops the final line break.
             return outputString.Substring(0, outputString.Length - 2);
         }
 
@@ -525,6 +526,7 @@ namespace TopDownTrainer
                 for (var i = 1; i <= arr.Length; i++) arr[i - 1] = Convert.ToDouble(vals[i]);
                 list.Add(arr);
             }
+            reader.Close();
             return list.ToArray();
         }
 
@@ -665,8 +667,8 @@ namespace TopDownTrainer
                 Position = AxisPosition.Bottom,
                 LabelFormatter = model == null || model is LogisticRegressionModel
                     ? (Func<double, string>) (d => "" + (d + 1) / targetHist.NumBuckets)
-                    : d => "" + Math.Min(targetHist.Min, decoyHist.Min) +
-                                 Math.Min(targetHist.BucketSize, decoyHist.BucketSize) * d
+                    : d => "" + (Math.Min(targetHist.Min, decoyHist.Min) +
+                                 Math.Min(targetHist.BucketSize, decoyHist.BucketSize) * d)
             };
 
             var yAxis = new LinearAxis {
@@ -801,7 +803,7 @@ namespace TopDownTrainer
         }
 
         private static void PrintTotalOutput(List<CrossValidationOutput> cvos, string outputPath) {
-            var totalOutput = GenerateProportionHeader(cvos.Select(cvo => cvo.IonSetOutput)) + "\r\n";
+            var totalOutput = "";
             // Collects the per-bin ion sets, metrics and mass ranges into three lists with the
             // same index per bin; Union drops repeated items, which would shift the lists out of
             // step.

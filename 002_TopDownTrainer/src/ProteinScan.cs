@@ -81,6 +81,10 @@ namespace TopDownTrainer
                 Console.WriteLine("The file coud not be read: ");
                 Console.WriteLine(e.Message);
             }
+            finally
+            {
+                loader.sr.Close();
+            }
             // A read error is only printed, so the caller sees this exception without the original
             // message.
             if (sequence == null)
@@ -104,9 +108,8 @@ namespace TopDownTrainer
 
         public int CompareTo(ProteinScan scan)
         {
-            // Orders by mass difference truncated to an int, so scans less than 1 Da apart compare
-            // as equal.
-            return (int) (Sequence.Mass - scan.Sequence.Mass);
+            // Orders by mass.
+            return Sequence.Mass.CompareTo(scan.Sequence.Mass);
         }
     }
 }

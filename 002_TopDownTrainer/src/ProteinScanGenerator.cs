@@ -111,6 +111,10 @@ namespace TopDownTrainer
                 // output says what failed.
                 throw new Exception();
             }
+            finally
+            {
+                loader.sr.Close();
+            }
             return results;
         }
 

@@ -42,6 +42,9 @@ namespace Tests.TopDownTrainer
 				Assert.Equal(3, Directory.GetFiles(Path.Combine(bin, "Comparison_Plots"), "*.png").Length);
 			}
 			Assert.All(TopFiles, file => Assert.True(File.Exists(Path.Combine(output, file)), file));
+			// The header is a line of its own, as wide as every ion type's row.
+			var allProportions = File.ReadAllLines(Path.Combine(output, "All_Proportions.csv"));
+			Assert.Single(allProportions.Select(line => line.Split(',').Length).Distinct());
 
 			var features = Path.Combine(bins[0], "Feature_Array.csv");
 			var written = File.GetLastWriteTimeUtc(features);
@@ -90,7 +93,7 @@ namespace Tests.TopDownTrainer
 		public void TrainsFromBottomUpFolder() {
 			var data = TestData.WriteBottomUp();
 			var output = TestData.NewFolder("Out");
-			Program.Main(new[] { "-dir", data, "-out", output, "-nl", "no_loss", "-tol", "10" });
+			Program.Main(new[] { "-dir", data, "-out", output, "-tol", "10", "-nl", "no_loss" });
 			// Twenty-one targets: bins of two, the lowest two merged and the last one folded in.
 			var bins = Directory.GetDirectories(output, "Bin_*");
 			Assert.Equal(9, bins.Length);
@@ -108,7 +111,7 @@ namespace Tests.TopDownTrainer
 		[InlineData(new[] { "-dir", "a", "-colour", "red" }, "Spell check?")]
 		[InlineData(new[] { "-out", "a", "-dir" }, "You never specified the directory path.")]
 		[InlineData(new[] { "-dir", "a", "-tol" }, "You never specified the tolerance level.")]
-		[InlineData(new[] { "-dir", "a", "-nl", "h2o" }, "You never specified the neutral loss.")]
+		[InlineData(new[] { "-dir", "a", "-nl" }, "You never specified the neutral loss.")]
 		public void RefusesBadArguments(string[] args, string message) {
 			Assert.Equal(message, Assert.Throws<Exception>(() => Program.Main(args)).Message);
 		}
@@ -150,13 +153,19 @@ namespace Tests.TopDownTrainer
 			var found = ionSet.GetFoundProportionsDictionary();
 			Assert.True(found.Single(p => p.Key.Name == "b").Value > found.Single(p => p.Key.Name == "z").Value);
 			Assert.Equal(1.0, ionSet.TotalProps.Single(p => p.Key.Name == "y").Value);
+			// A set rebuilt from saved proportions keeps its counts and adds further spectra.
+			var restored = new IonSet(ionSet.TotalProps, found, ionSet.TotalFound, ionSet.IntensityDict);
+			restored.AddSequence(scan);
+			Assert.Equal(ionSet.TotalFound * 3 / 2, restored.TotalFound);
 
 			var prePeaks = new PrecursorPeaks();
 			prePeaks.AddSequence(scan);
-			Assert.Equal(1, prePeaks.NumSpectra);
+			prePeaks.AddSequence(scan);
+			Assert.Equal(2, prePeaks.NumSpectra);
 			// It bins the deconvoluted spectrum: the neutral precursor mass sits one proton below the
 			// singly charged m/z, so charge offset 1, mass offset -1 holds the most intense peak.
 			Assert.Equal(1.0, prePeaks.Bins[1, 29]);
+			Assert.Equal(1.0, prePeaks.GetBinPercentages()[1, 29]);
 		}
 	}
 }
