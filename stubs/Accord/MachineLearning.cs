@@ -1,6 +1,6 @@
 // Stand-in for Accord.NET (Accord.MachineLearning and its VectorMachines), which no registry here
 // serves: k-fold cross-validation and a support vector machine trained by sequential minimal
-// optimization, only the members that 002_TopDownTrainer calls.
+// optimization, only the members that TopDownTrainer calls.
 using System;
 using System.Collections.Generic;
 using System.Linq;

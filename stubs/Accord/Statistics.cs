@@ -1,7 +1,7 @@
 // Stand-in for Accord.NET (Accord.Math, Accord.Statistics and its Analysis, Models.Regression and
 // Kernels), which no registry here serves: matrix helpers, standardization, logistic regression
 // fitted by iteratively reweighted least squares, ROC curves and kernels, only the members that
-// 002_TopDownTrainer calls.
+// TopDownTrainer calls.
 using System;
 using System.Linq;
 using Accord.Statistics.Models.Regression;

@@ -1,6 +1,6 @@
 // Stand-in for InformedProteomics (InformedProteomics.Backend.Data.Composition), which no registry
 // here serves: element compositions, their monoisotopic mass and their isotope envelope, only the
-// members that 002_TopDownTrainer calls.
+// members that TopDownTrainer calls.
 using System;
 using System.Collections.Concurrent;
 using System.Linq;

@@ -1,6 +1,6 @@
 // Stand-in for InformedProteomics (InformedProteomics.Backend.Data.Spectrometry), which no registry
 // here serves: base ion types, neutral losses, ion types and ions, only the members that
-// 002_TopDownTrainer calls.
+// TopDownTrainer calls.
 using System.Collections.Generic;
 using System.Linq;
 using InformedProteomics.Backend.Data.Biology;

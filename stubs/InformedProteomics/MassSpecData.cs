@@ -1,5 +1,5 @@
 // Stand-in for InformedProteomics (InformedProteomics.Backend.MassSpecData), which no registry here
-// serves: a run of spectra read from mzML, only the members that 002_TopDownTrainer calls. Thermo's
+// serves: a run of spectra read from mzML, only the members that TopDownTrainer calls. Thermo's
 // .raw reader is vendor code that no registry serves, so every path is read as mzML: a .raw here
 // holds mzML, and a file that isn't mzML is an error that says so.
 using System;

@@ -1,6 +1,6 @@
 // Stand-in for InformedProteomics (InformedProteomics.Backend.Data.Sequence), which no registry
 // here serves: amino acids, the standard residue set and sequences with their modifications, only
-// the members that 002_TopDownTrainer calls.
+// the members that TopDownTrainer calls.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,6 @@
 // Stand-in for InformedProteomics (InformedProteomics.Backend.Data.Spectrometry), which no registry
 // here serves: peaks, spectra, isotope peak matching, noise filtering, deconvolution and the search
-// engine's scorer interfaces, only the members that 002_TopDownTrainer calls.
+// engine's scorer interfaces, only the members that TopDownTrainer calls.
 using System;
 using System.Collections.Generic;
 using System.Linq;

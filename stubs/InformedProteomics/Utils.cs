@@ -1,6 +1,6 @@
 // Stand-in for InformedProteomics (InformedProteomics.Backend.Utils and .Results), which no registry
 // here serves: string shuffling and mutation for decoys, and turning an mzIdentML peptide into a
-// Sequence, only the members that 002_TopDownTrainer calls.
+// Sequence, only the members that TopDownTrainer calls.
 using System;
 using System.Linq;
 using InformedProteomics.Backend.Data.Sequence;

@@ -1,5 +1,5 @@
 // Stand-in for PSI_Interface (PSI_Interface.IdentData), which no registry here serves: reads the
-// rank-1 identifications of an mzIdentML file, only the members that 002_TopDownTrainer calls.
+// rank-1 identifications of an mzIdentML file, only the members that TopDownTrainer calls.
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text.RegularExpressions;
