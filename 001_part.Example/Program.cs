@@ -6,8 +6,8 @@ using CrtImplementationDetails;
 internal static class Program
 {
 	private static unsafe void Main() {
-		Check("array of 4, count 3", () => Module1.fvm(new double[4], 0, 3UL));
-		Check("array of 2, count 3", () => Module1.fvm(new double[2], 0, 3UL));
+		Check("array of 4, count 3", () => Module1.ValidateCopyToDoubles(new double[4], 0, 3UL));
+		Check("array of 2, count 3", () => Module1.ValidateCopyToDoubles(new double[2], 0, 3UL));
 
 		var reader = new Shimadzu.LabSolutions.DataReader.MassDataReader();
 		MassDataReaderHandle handle;

@@ -2,9 +2,9 @@ using dordalio = pwiz;
 internal unsafe partial class Module1
 {
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity()]
-	internal static extern void jeh(NativeLayouts.NativeVectorStorage* p0);
+	internal static extern void DestroyVectorStorage(NativeLayouts.NativeVectorStorage* p0);
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.PreserveSig | System.Runtime.CompilerServices.MethodImplOptions.Unmanaged), System.Security.SuppressUnmanagedCodeSecurity()]
-	internal static extern void jex(NativeLayouts.NativeVectorStorageBase* p0);
+	internal static extern void DestroyVectorStorageBase(NativeLayouts.NativeVectorStorageBase* p0);
 	
 	/// <summary>
 	/// Copies the native range from _First up to, but not including, _Last to _Dest using the given
@@ -726,7 +726,7 @@ internal unsafe partial class Module1
 		if (x!=null)
 		{
 			hou(x);
-			delete(((void*)(x)));
+			delete(x);
 		}
 	}
 	
@@ -736,7 +736,7 @@ internal unsafe partial class Module1
 		if (x!=null)
 		{
 			hov(x);
-			delete(((void*)(x)));
+			delete(x);
 		}
 	}
 	
@@ -746,7 +746,7 @@ internal unsafe partial class Module1
 		if (x!=null)
 		{
 			how(x);
-			delete(((void*)(x)));
+			delete(x);
 		}
 	}
 	
@@ -756,7 +756,7 @@ internal unsafe partial class Module1
 		if (x!=null)
 		{
 			hox(x);
-			delete(((void*)(x)));
+			delete(x);
 		}
 	}
 	
@@ -766,7 +766,7 @@ internal unsafe partial class Module1
 		if (x!=null)
 		{
 			hoy(x);
-			delete(((void*)(x)));
+			delete(x);
 		}
 	}
 	
@@ -776,7 +776,7 @@ internal unsafe partial class Module1
 		if (x!=null)
 		{
 			hoz(x);
-			delete(((void*)(x)));
+			delete(x);
 		}
 	}
 	
@@ -856,13 +856,13 @@ internal unsafe partial class Module1
 	{
 		// The string storage is destroyed through its vector base view, so its layout must begin
 		// with that base.
-		jex(((NativeLayouts.NativeVectorStorageBase*)(storage)));
+		DestroyVectorStorageBase(((NativeLayouts.NativeVectorStorageBase*)(storage)));
 	}
 	
 	internal static unsafe void DestroyStringStorageHandle(NativeLayouts.NativeStringStorageHandle* storage)
 	{
 		// The handle is destroyed through the vector storage view, so it must share that layout.
-		jeh(((NativeLayouts.NativeVectorStorage*)(storage)));
+		DestroyVectorStorage(((NativeLayouts.NativeVectorStorage*)(storage)));
 	}
 	
 	[System.Security.SecuritySafeCritical(), System.Diagnostics.DebuggerStepThrough()]

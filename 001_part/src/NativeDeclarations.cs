@@ -24,7 +24,7 @@ namespace NativeLayouts {
 	internal struct NativeBlock16_18 { }
 	internal struct NativeBlock16_21 { }
 	internal struct NativeBlock72_45 { }
-	internal struct NativeBlock8_103 { }
+	internal struct NativeStringIterator { }
 	internal struct NativeBlock8_32 { }
 	internal struct NativeBlock96_46 { }
 	internal struct NativeBlockB { }
@@ -60,10 +60,10 @@ namespace NativeLayouts {
 	internal struct _Ignore { }
 	internal struct _Nonscalar_ptr_iterator_tag { }
 	internal struct aq { }
-	internal struct au { }
+	internal struct NativeStringVector { }
 	internal struct bf { }
 	internal struct bi { }
-	internal struct bw { }
+	internal struct NativeString { }
 	internal struct cp { }
 	internal struct cq { }
 	internal struct cu { }
@@ -78,7 +78,7 @@ namespace NativeLayouts {
 	internal struct iz { }
 	internal struct jc { }
 	internal struct jf { }
-	internal struct ji { }
+	internal struct NativeDoubleVector { }
 	internal struct kb { }
 	internal struct kg { }
 	internal struct lc { }
@@ -306,22 +306,22 @@ static internal partial class Module1 {
 	static internal extern unsafe void eyx(pwiz.data.ParamContainer* p0, pwiz.data.ParamContainer* p1);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	static internal extern unsafe int ezd(NativeLayouts.bw* p0, sbyte* p1);
+	static internal extern unsafe int ezd(NativeLayouts.NativeString* p0, sbyte* p1);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	static internal extern unsafe void fap(NativeLayouts.bw* p0, NativeLayouts.bw* p1);
+	static internal extern unsafe void fap(NativeLayouts.NativeString* p0, NativeLayouts.NativeString* p1);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	static internal extern unsafe void faq(NativeLayouts.bw* p0, NativeLayouts.bw* p1, ulong p2, ulong p3);
+	static internal extern unsafe void faq(NativeLayouts.NativeString* p0, NativeLayouts.NativeString* p1, ulong p2, ulong p3);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	static internal extern unsafe void fau(NativeLayouts.bw* p0, bool p1, ulong p2);
+	static internal extern unsafe void fau(NativeLayouts.NativeString* p0, bool p1, ulong p2);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	static internal extern unsafe void fba(NativeLayouts.aq* p0);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	static internal extern unsafe void fbi(NativeLayouts.au* p0);
+	static internal extern unsafe void fbi(NativeLayouts.NativeStringVector* p0);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	static internal extern unsafe void fbp(NativeLayouts.bf* p0);
@@ -330,7 +330,7 @@ static internal partial class Module1 {
 	static internal extern unsafe void fbt(NativeLayouts.bi* p0);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	static internal extern unsafe NativeLayouts.bw* fie(NativeLayouts.bw* p0, NativeLayouts.bw* p1, NativeLayouts.bw* p2, NativeLayouts.cx* p3, NativeLayouts._Nonscalar_ptr_iterator_tag p4);
+	static internal extern unsafe NativeLayouts.NativeString* fie(NativeLayouts.NativeString* p0, NativeLayouts.NativeString* p1, NativeLayouts.NativeString* p2, NativeLayouts.cx* p3, NativeLayouts._Nonscalar_ptr_iterator_tag p4);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	static internal extern unsafe boost.bb* fig(boost.bb* p0, boost.bb* p1, boost.bb* p2, NativeLayouts.dc* p3, NativeLayouts._Nonscalar_ptr_iterator_tag p4);
@@ -345,7 +345,7 @@ static internal partial class Module1 {
 	static internal extern unsafe pwiz.cv.CV* fim(pwiz.cv.CV* p0, pwiz.cv.CV* p1, pwiz.cv.CV* p2, NativeLayouts.dl* p3, NativeLayouts._Nonscalar_ptr_iterator_tag p4);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	static internal extern unsafe void fiw(pwiz.data.ParamGroup* p0);
+	static internal extern unsafe void DestroyParamGroup(pwiz.data.ParamGroup* p0);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	static internal extern unsafe void fld(pwiz.data.ParamContainer* p0, pwiz.data.ParamContainer* p1);
@@ -360,7 +360,7 @@ static internal partial class Module1 {
 	static internal extern unsafe void frz(NativeLayouts.iz* p0);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
-	static internal extern unsafe void fsk(NativeLayouts.ji* p0);
+	static internal extern unsafe void fsk(NativeLayouts.NativeDoubleVector* p0);
 	[MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
 	[SuppressUnmanagedCodeSecurity]
 	static internal extern unsafe void fsp(NativeLayouts.jc* p0);

@@ -10,63 +10,63 @@ namespace Tests.Part001
 	{
 		[Fact]
 		public void CopyChecksTakeTheRulesInOrder() {
-			Module1.fdh(new pwiz.CLI.cv.CVID[10], 4, 6UL);
+			Module1.ValidateCopyToCVIDs(new pwiz.CLI.cv.CVID[10], 4, 6UL);
 			Module1.ValidateCopyToContacts(new pwiz.CLI.tradata.Contact[10], 10, 0UL);
-			Assert.Throws<ArgumentNullException>(() => Module1.fvm(null, -1, 0UL));
-			Assert.Throws<ArgumentOutOfRangeException>(() => Module1.fvq(new int[3], -1, 0UL));
-			Assert.Equal("Insufficient space", Assert.Throws<ArgumentException>(() => Module1.fdh(new pwiz.CLI.cv.CVID[10], 4, 7UL)).Message);
-			Assert.Throws<ArgumentException>(() => Module1.fdh(new pwiz.CLI.cv.CVID[10], 11, 0UL));
+			Assert.Throws<ArgumentNullException>(() => Module1.ValidateCopyToDoubles(null, -1, 0UL));
+			Assert.Throws<ArgumentOutOfRangeException>(() => Module1.ValidateCopyToInts(new int[3], -1, 0UL));
+			Assert.Equal("Insufficient space", Assert.Throws<ArgumentException>(() => Module1.ValidateCopyToCVIDs(new pwiz.CLI.cv.CVID[10], 4, 7UL)).Message);
+			Assert.Throws<ArgumentException>(() => Module1.ValidateCopyToCVIDs(new pwiz.CLI.cv.CVID[10], 11, 0UL));
 			Assert.Throws<ArgumentException>(() => Module1.ValidateCopyToTargets(new pwiz.CLI.tradata.Target[10], 0, int.MaxValue));
-			Assert.Throws<ArgumentException>(() => Module1.fvm(new double[10], 0, ulong.MaxValue));
+			Assert.Throws<ArgumentException>(() => Module1.ValidateCopyToDoubles(new double[10], 0, ulong.MaxValue));
 		}
 
 		[Fact]
 		public void ZeroCountAllocatesNothing() {
-			Assert.True(Module1.fem(0UL, null) == null);
-			Assert.True(Module1.fen(0UL, null) == null);
+			Assert.True(Module1.Allocate72ByteNodes(0UL, null) == null);
+			Assert.True(Module1.Allocate96ByteNodes(0UL, null) == null);
 		}
 
 		[Fact]
 		public void NumbersConvertAndModeBitsMap() {
 			int value = -5;
 			ulong wide;
-			Assert.True(Module1.fhx(&value, &wide));
+			Assert.True(Module1.ConvertIntToUInt64(&value, &wide));
 			Assert.Equal(0xFFFFFFFFFFFFFFFBUL, wide);
 			value = int.MinValue;
-			Module1.fhx(&value, &wide);
+			Module1.ConvertIntToUInt64(&value, &wide);
 			Assert.Equal(unchecked((ulong)(long)int.MinValue), wide);
 			value = 16777217;
 			float single;
-			Module1.fhu(&value, &single);
+			Module1.ConvertIntToFloat(&value, &single);
 			Assert.Equal(16777216f, single);
 			double real;
-			Module1.fhv(&value, &real);
+			Module1.ConvertIntToDouble(&value, &real);
 			Assert.Equal(16777217.0, real);
 			int copy;
-			Module1.fhw(&value, &copy);
+			Module1.ConvertIntToInt(&value, &copy);
 			Assert.Equal(value, copy);
-			Assert.Equal(new[] { 6, 2, 0, 30 }, new[] { Module1.fvb(null, 0), Module1.fvb(null, 1), Module1.fvb(null, 3), Module1.fvb(null, 12) });
+			Assert.Equal(new[] { 6, 2, 0, 30 }, new[] { Module1.MapOpenModeFlags(null, 0), Module1.MapOpenModeFlags(null, 1), Module1.MapOpenModeFlags(null, 3), Module1.MapOpenModeFlags(null, 12) });
 		}
 
 		[Fact]
 		public void NativeArraysAreWalkedByStride() {
 			var elements = stackalloc byte[128];
-			var vector = (NativeLayouts.au*)&elements;
-			Assert.True((byte*)Module1.ezq(vector, 3) == elements + 96);
+			var vector = (NativeLayouts.NativeStringVector*)&elements;
+			Assert.True((byte*)Module1.GetStringAt(vector, 3) == elements + 96);
 			var doubles = stackalloc double[4];
 			doubles[2] = 2.5;
-			Assert.Equal(2.5, *Module1.fom((NativeLayouts.ji*)&doubles, 2));
-			NativeLayouts.NativeBlock8_103 first, second;
-			Module1.fbd(vector, &first);
-			Module1.fbd(vector, &second);
-			Assert.True(Module1.ezt(&first, &second));
-			Module1.fbm(&second);
-			Assert.False(Module1.ezt(&first, &second));
-			Assert.True((byte*)Module1.fbl(&second) == elements + 32);
-			Assert.True(Module1.fcs((NativeLayouts.NativeBlock8_32*)&first, (NativeLayouts.NativeBlock8_32*)&first));
-			Assert.True(Module1.fct((NativeLayouts.NativeBlock8_32*)&first, (NativeLayouts.NativeBlock8_32*)&second));
+			Assert.Equal(2.5, *Module1.GetDoubleAt((NativeLayouts.NativeDoubleVector*)&doubles, 2));
+			NativeLayouts.NativeStringIterator first, second;
+			Module1.GetStringVectorBegin(vector, &first);
+			Module1.GetStringVectorBegin(vector, &second);
+			Assert.True(Module1.IteratorsEqual(&first, &second));
+			Module1.AdvanceIterator(&second);
+			Assert.False(Module1.IteratorsEqual(&first, &second));
+			Assert.True((byte*)Module1.GetIteratorElement(&second) == elements + 32);
+			Assert.True(Module1.IteratorsEqual((NativeLayouts.NativeBlock8_32*)&first, (NativeLayouts.NativeBlock8_32*)&first));
+			Assert.True(Module1.IteratorsDiffer((NativeLayouts.NativeBlock8_32*)&first, (NativeLayouts.NativeBlock8_32*)&second));
 			long left = 7, right = 7;
-			Assert.True(Module1.fke((pwiz.data.unimod.Modification*)&left, (pwiz.data.unimod.Modification*)&right));
+			Assert.True(Module1.ModificationsEqual((pwiz.data.unimod.Modification*)&left, (pwiz.data.unimod.Modification*)&right));
 		}
 
 		[Fact]
