@@ -61,39 +61,39 @@ internal partial class Module1
 		ReleaseAhzBuffer((NativeBlockBaseB*)block);
 	}
 
-	internal static unsafe void ReleaseSharedCountFirst(SharedCountImpl1* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl1* counter)
 	{
 		// All counter types are released through their shared sp_counted_base, so each must derive
 		// from it at offset zero.
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
 
-	internal static unsafe void ReleaseSharedCountSecond(SharedCountImpl2* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl2* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
 
-	internal static unsafe void ReleaseSharedCountThird(SharedCountImpl3* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl3* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
 
-	internal static unsafe void ReleaseSharedCountFourth(SharedCountImpl4* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl4* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
 
-	internal static unsafe void ReleaseSharedCountFifth(SharedCountImpl5* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl5* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
 
-	internal static unsafe void ReleaseSharedCountSixth(SharedCountImpl6* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl6* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
 
-	internal static unsafe void ReleaseSharedCountSeventh(SharedCountImpl7* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl7* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
@@ -877,27 +877,27 @@ internal partial class Module1
 		return (Agilent.MassSpectrometry.DataAnalysis.IBDAChromData)gcHandle.Target;
 	}
 
-	internal static unsafe void ReleaseSharedCountEighth(SharedCountImpl8* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl8* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
 
-	internal static unsafe void ReleaseSharedCountNinth(SharedCountImpl9* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl9* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
 
-	internal static unsafe void ReleaseSharedCountTenth(SharedCountImpl10* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl10* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
 
-	internal static unsafe void ReleaseSharedCountEleventh(SharedCountImpl11* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl11* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
 
-	internal static unsafe void ReleaseSharedCountTwelfth(SharedCountImpl12* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl12* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
@@ -961,7 +961,7 @@ internal partial class Module1
 		ReleaseAkxBuffer((NativeBlockBaseG*)block);
 	}
 
-	internal static unsafe void ReleaseSharedCountThirteenth(SharedCountImpl13* counter)
+	internal static unsafe void ReleaseSharedCount(SharedCountImpl13* counter)
 	{
 		ReleaseSharedCount((sp_counted_base*)counter);
 	}
