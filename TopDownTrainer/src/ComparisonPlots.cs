@@ -59,8 +59,8 @@ namespace TopDownTrainer
             {
                 throw new Exception("Cannot compare these proportions");
             }
-            string totalPropPath;
-            string type2;
+            string plotPath;
+            string valueTitle;
             // With titles "A" and "B" this gives " Comparisons for A Vs. B".
             string title = " Comparisons for " + titles.Aggregate((t1, t2) => t1 + " Vs. " + t2);
             var com = outPath + "\\Comparison_Plots";
@@ -69,37 +69,37 @@ namespace TopDownTrainer
             {
                 case Values.Total:
                     {
-                        totalPropPath = com + "\\Total_Proportions_With_Mass_";
-                        type2 = "Total IonType Proportion";
+                        plotPath = com + "\\Total_Proportions_With_Mass_";
+                        valueTitle = "Total IonType Proportion";
                         break;
                     }
                 case Values.Found:
                     {
-                        totalPropPath = com + "\\Found_Proportions_With_Mass_";
-                        type2 = "Found IonType Proportion";
+                        plotPath = com + "\\Found_Proportions_With_Mass_";
+                        valueTitle = "Found IonType Proportion";
                         break;
                     }
                 case Values.Intensity:
                     {
-                        totalPropPath = com + "\\Average_Normalized_Intensity_With_Mass_";
-                        type2 = "Average Normalized Intensity";
+                        plotPath = com + "\\Average_Normalized_Intensity_With_Mass_";
+                        valueTitle = "Average Normalized Intensity";
                         break;
                     }
                 default:
                     {
-                        totalPropPath = com + "\\IonType_Plot_With_Mass_";
-                        type2 = "IonType";
+                        plotPath = com + "\\IonType_Plot_With_Mass_";
+                        valueTitle = "IonType";
                         break;
                     }
             }
-            var model = new PlotModel { Title = type2 + title, LegendPlacement = LegendPlacement.Outside, LegendPosition = LegendPosition.BottomCenter, LegendOrientation = LegendOrientation.Horizontal, IsLegendVisible = true };
+            var model = new PlotModel { Title = valueTitle + title, LegendPlacement = LegendPlacement.Outside, LegendPosition = LegendPosition.BottomCenter, LegendOrientation = LegendOrientation.Horizontal, IsLegendVisible = true };
 
             // Category labels come only from the first dictionary's keys.
             var cataxis = new CategoryAxis { Title = "IonType", Position = AxisPosition.Bottom, ItemsSource = ionValueList[0].Select(pair => pair.Key.Name) };
             model.Axes.Add(cataxis);
             // Adds 0.025, one major step, above the largest value across all sets, which leaves
             // room for the text annotations near the top.
-            var lx = new LinearAxis { Title = type2, Position = AxisPosition.Left, MajorStep = 0.025, Maximum = ionValueList.Max(pair => pair.Values.Max()) + 0.025 };
+            var lx = new LinearAxis { Title = valueTitle, Position = AxisPosition.Left, MajorStep = 0.025, Maximum = ionValueList.Max(pair => pair.Values.Max()) + 0.025 };
             model.Axes.Add(lx);
 
             // The threshold line is drawn only for proportion plots. Average intensities are not
@@ -115,21 +115,20 @@ namespace TopDownTrainer
 
             for (var i = 0; i < ionValueList.Count; i++)
             {
-                var title2 = titles[i];
-                model.Series.Add(GetBarChart(title2, ionValueList[i].Values.ToList()));
+                var setTitle = titles[i];
+                model.Series.Add(GetBarChart(setTitle, ionValueList[i].Values.ToList()));
                 if (type != Values.Intensity)
                 {
-                    // Lists the ion types whose value is at or above the threshold, even though
-                    // the variable is named notFound.
-                    var notFound = ionValueList[i].Where(pair => pair.Value >= threshold).Select(pair => pair.Key.Name);
-                    if (notFound.Count() > 0)
+                    // Lists the ion types whose value is at or above the threshold.
+                    var aboveThreshold = ionValueList[i].Where(pair => pair.Value >= threshold).Select(pair => pair.Key.Name);
+                    if (aboveThreshold.Count() > 0)
                     {
                         // Each set's label sits 0.02 lower than the previous one, so the labels
                         // for the sets stack without overlapping.
                         var text = new TextAnnotation
                         {
                             TextPosition = new DataPoint(1, lx.Maximum - 0.01 - (0.02 * i)),
-                            Text = title2 + ": " + notFound.Aggregate((a, b) => a + ", " + b),
+                            Text = setTitle + ": " + aboveThreshold.Aggregate((a, b) => a + ", " + b),
                             TextHorizontalAlignment = HorizontalAlignment.Left
                         };
                         model.Annotations.Add(text);
@@ -140,7 +139,7 @@ namespace TopDownTrainer
             var pngExporter = new PngExporter { Width = 1100, Height = 1100, Background = OxyPlot.OxyColors.White };
             // The mass bounds are truncated to int in the file name. When they are left at -1, the
             // name ends "_-1_to_-1.png".
-            pngExporter.ExportToFile(model, totalPropPath + (int)minMass + "_to_" + (int)maxMass + ".png");
+            pngExporter.ExportToFile(model, plotPath + (int)minMass + "_to_" + (int)maxMass + ".png");
         }
 
         /// <summary>

@@ -108,14 +108,14 @@ namespace TopDownTrainer
                     // Columns are fixed: the variance is in field 2, the mean in field 3 and the
                     // weight in field 4.
                     var mean = Convert.ToDouble(splitLine[3]);
-                    var var = Convert.ToDouble(splitLine[2]);
+                    var variance = Convert.ToDouble(splitLine[2]);
                     var weight = Convert.ToDouble(splitLine[4]);
                     foreach (var ionType in allIonTypes)
                     {
                         // Dictionary.Add throws on a duplicate ion type, so two rows resolving to
                         // the same type fail the whole read.
                         ionMeans.Add(ionType, mean);
-                        ionVariances.Add(ionType, var);
+                        ionVariances.Add(ionType, variance);
                         ionWeights.Add(ionType, weight);
                     }
                 }
