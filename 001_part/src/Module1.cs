@@ -348,7 +348,7 @@ static internal partial class Module1 {
 	   }
 	}
 
-	static internal unsafe void fei(pwiz.cv.CVID* _First, pwiz.cv.CVID* _Last, NativeLayouts.cq* _Al) {
+	static internal unsafe void DestroyCVIDRange(pwiz.cv.CVID* _First, pwiz.cv.CVID* _Last, NativeLayouts.cq* _Al) {
 	}
 	static internal unsafe NativeLayouts.NativeBlock72_45* Allocate72ByteNodes(ulong _Count, NativeLayouts.NativeBlock72_45* _ResultArg) {
 		void* _Ptr = null;
